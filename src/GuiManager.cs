@@ -950,6 +950,7 @@ public class GuiManager : MonoBehaviour {
 
 
     public void DisableHint() {
+        hintImage.SetActive (false);
     }
 
     public void ShareAppUrl()

@@ -167,14 +167,17 @@ public class LevelManager : MonoBehaviour {
     //Loads The Desiered Level...
     public void levelsMenu(){
         temp_NO = 2;
+        storeLevel();
     }
     public void levelsMenu2()
     {
         temp_NO = 3;
+        storeLevel();
     }
     //Restarts Current Level...
     public void StartLevel(){
         temp_NO = 1;
+        storeLevel();
     } //Play The Current Level...
     public void LevelUnlocking()
     {

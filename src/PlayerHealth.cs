@@ -107,6 +107,8 @@ public class PlayerHealth : MonoBehaviour
         {
             AplovinAd.instance.TriggerSpecfic();
             onced = true;
+            GuiManager.instance.OnGameOver();
+            SoundManager.instance.evilLaugh();
         }
         else if (playerHealth <= 20)
         {
