@@ -31,7 +31,7 @@ public static class Example
         return 0;
     }
 
-    /// <summary>Starts the game as Unity does: the stand-ins, then scene 0 and its first frame.</summary>
+    /// <summary>Starts the game as Unity does: the stand-ins, then scene 0, loaded in one frame and started in the next.</summary>
     public static void Start(string savesFolder, string promoUrl)
     {
         Host.Reset();
@@ -46,6 +46,7 @@ public static class Example
         plugins.AddComponent<AnalyticsManager>();
         UnityEngine.SceneManagement.SceneManager.LoadScene(0);
         Host.Frame(FrameLength);
+        Host.Frame(FrameLength);
     }
 
     /// <summary>Runs one typed command and gives back what it prints.</summary>
@@ -57,7 +58,7 @@ public static class Example
             switch (words.FirstOrDefault())
             {
                 case "click": Click(words[1], words.Skip(2).FirstOrDefault()); return "";
-                case "key": Host.PressKey(Enum.Parse<KeyCode>(words[1])); Host.Frame(FrameLength); return "";
+                case "key": Host.PressKey(Enum.Parse<KeyCode>(words[1])); Host.Frame(FrameLength); Host.Frame(FrameLength); return "";
                 case "aim": Aim(string.Join(" ", words.Skip(1))); return "";
                 case "wait": Wait(float.Parse(words[1])); return "";
                 case "show": return Show();
@@ -75,11 +76,14 @@ public static class Example
         for (int i = 0; i < Math.Round(seconds / FrameLength) && !Host.QuitRequested; i++) Host.Frame(FrameLength);
     }
 
-    /// <summary>Calls a public method on the scene's component of that type, as a UI button's click does, in the next frame.</summary>
+    /// <summary>
+    /// Calls a public method on the scene's component of that type, as a UI button's click does, in
+    /// the next frame; one more frame follows, so that a scene it loads has started.
+    /// </summary>
     public static void Click(string typeAndMethod, string number = null)
     {
         int dot = typeAndMethod.LastIndexOf('.');
-        string type = typeAndMethod.Substring(0, dot), method = typeAndMethod.Substring(dot + 1);
+        string type = typeAndMethod.Substring(0, Math.Max(dot, 0)), method = typeAndMethod.Substring(dot + 1);
         MonoBehaviour target = Object.FindObjectsOfType<MonoBehaviour>().FirstOrDefault(m => m.GetType().Name == type || m.GetType().FullName == type);
         MethodInfo call = target?.GetType().GetMethods().FirstOrDefault(m => m.Name == method && m.GetParameters().Length == (number == null ? 0 : 1));
         if (call == null)
@@ -93,6 +97,7 @@ public static class Example
             try { call.Invoke(target, args); }
             catch (TargetInvocationException e) { Debug.LogError(e.InnerException); }
         });
+        Host.Frame(FrameLength);
     }
 
     /// <summary>Turns the main camera to face the nearest active object of that name (or a copy of it).</summary>
