@@ -195,13 +195,16 @@ namespace UnityEngine
         static List<SphereCollider> Live() => Host.SceneObjects().Where(g => g.activeInHierarchy)
             .SelectMany(g => g.components.OfType<SphereCollider>()).Where(c => c.enabled).ToList();
 
-        /// <summary>The nearest sphere the ray passes through; one the ray starts inside is left out.</summary>
+        /// <summary>
+        /// The nearest sphere the ray passes through; one the ray starts inside is left out, and so are
+        /// triggers (as with Unity's "queries hit triggers" off).
+        /// </summary>
         public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hit, float maxDistance = float.PositiveInfinity)
         {
             hit = default;
             Vector3 d = direction.normalized;
             float best = maxDistance;
-            foreach (SphereCollider s in Live())
+            foreach (SphereCollider s in Live().Where(c => !c.isTrigger))
             {
                 Vector3 o = origin - s.transform.position;
                 float c = Vector3.Dot(o, o) - s.radius * s.radius;

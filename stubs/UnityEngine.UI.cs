@@ -2,10 +2,11 @@
 // members the game's scripts call. Nothing is drawn. Not Unity itself.
 namespace UnityEngine.UI
 {
+    [RequireComponent(typeof(RectTransform))]
     public class Graphic : MonoBehaviour
     {
         public Color color = Color.white;
-        public RectTransform rectTransform => (RectTransform)transform.ToRect();
+        public RectTransform rectTransform => (RectTransform)transform;
     }
 
     public class Text : Graphic

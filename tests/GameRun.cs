@@ -25,6 +25,13 @@ public abstract class GameRun
         Example.Start(saves, promoUrl);
     }
 
+    /// <summary>From the menu into level n of "GamePlay 1", started.</summary>
+    protected void Level(int n)
+    {
+        Start();
+        Do("click LevelManager.LoadLevel " + n, "wait 2.1");
+    }
+
     protected static void Do(params string[] commands)
     {
         foreach (string command in commands) Example.Run(command);
