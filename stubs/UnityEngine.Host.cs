@@ -17,11 +17,11 @@ namespace UnityEngine
         {
             internal MonoBehaviour owner;
             internal string method;
-            internal float left, repeat;
+            internal float at, repeat;
             internal bool cancelled;
             internal Invocation(MonoBehaviour owner, string method, float time, float repeat)
             {
-                this.owner = owner; this.method = method; left = time; this.repeat = repeat;
+                this.owner = owner; this.method = method; at = Time.time + time; this.repeat = repeat;
             }
         }
 
@@ -90,15 +90,15 @@ namespace UnityEngine
             foreach (Invocation i in invokes.ToList())
             {
                 if (!i.owner) { invokes.Remove(i); continue; }
-                if (i.cancelled || (i.left -= Time.deltaTime) > 0) continue;
-                if (i.repeat < 0) invokes.Remove(i); else i.left += i.repeat;
+                if (i.cancelled || Time.time < i.at) continue;
+                if (i.repeat < 0) invokes.Remove(i); else i.at += i.repeat;
                 Call(i.owner, i.method);
             }
             foreach (Coroutine co in coroutines.ToList())
             {
                 if (!co.owner || !co.owner.gameObject.activeInHierarchy) { coroutines.Remove(co); continue; }
                 if (co.waiting is WWW www) www.Wait();
-                bool ready = co.waiting is WaitForSeconds ? (co.waitLeft -= Time.deltaTime) <= 0
+                bool ready = co.waiting is WaitForSeconds ? Time.time >= co.resumeAt
                     : co.waiting is Coroutine inner ? inner.done
                     : !(co.waiting is WWW w) || w.isDone;
                 if (ready && !co.done) Step(co);
@@ -157,7 +157,7 @@ namespace UnityEngine
                     return;
                 }
                 co.waiting = co.routine.Current;
-                if (co.waiting is WaitForSeconds wait) co.waitLeft = wait.seconds;
+                if (co.waiting is WaitForSeconds wait) co.resumeAt = Time.time + wait.seconds;
             }
             catch (Exception e)
             {

@@ -27,10 +27,7 @@ namespace UnityEngine.UI
         public Image image => GetComponent<Image>();
     }
 
-    public class Slider : MonoBehaviour
-    {
-        public float value;
-    }
+    public class Slider : MonoBehaviour { }
 
     public class ScrollRect : MonoBehaviour { }
 }

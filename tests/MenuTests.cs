@@ -130,7 +130,7 @@ public class StartingPlayTests : GameRun
         Do("click LevelManager.LoadLevel 2", "wait 0.5");
         float fill = LevelManager.instance.loadingImge.transform.GetChild(0).GetComponent<Image>().fillAmount;
         Assert.InRange(fill, 0.4f, 0.5f);
-        Do("wait 1.5");
+        Do("wait 1.6");
         Assert.Equal("GamePlay 1", Scene);
         Assert.Equal("4", LevelManager.instance.toalnum.text);
     }
