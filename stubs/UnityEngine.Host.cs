@@ -73,8 +73,7 @@ namespace UnityEngine
 
         internal static IEnumerable<GameObject> SceneObjects() => objects.Where(g => g.InScene).ToList();
 
-        static IEnumerable<MonoBehaviour> Running() => SceneObjects().Where(g => g.activeInHierarchy)
-            .SelectMany(g => g.components.OfType<MonoBehaviour>()).Where(m => m.enabled && m.Alive).ToList();
+        static IEnumerable<MonoBehaviour> Running() => Object.FindObjectsOfType<MonoBehaviour>().Where(m => m.enabled && m.Alive);
 
         /// <summary>Runs one frame; input (a click, say) runs in it before the scripts' Update, as the EventSystem's does.</summary>
         public static void Frame(float seconds, Action input = null)

@@ -188,8 +188,7 @@ namespace UnityEngine
 
     public static class Physics
     {
-        static List<SphereCollider> Live() => Host.SceneObjects().Where(g => g.activeInHierarchy)
-            .SelectMany(g => g.components.OfType<SphereCollider>()).Where(c => c.enabled).ToList();
+        static List<SphereCollider> Live() => Object.FindObjectsOfType<SphereCollider>().Where(c => c.enabled).ToList();
 
         /// <summary>
         /// The nearest sphere the ray passes through; one the ray starts inside is left out, and so are
@@ -333,7 +332,7 @@ namespace UnityEngine
         public AndroidJavaClass(string className) : base(className) { }
         public T CallStatic<T>(string methodName, params object[] args)
         {
-            Console.WriteLine("Java " + className + "." + methodName + "(" + string.Join(", ", args) + ")");
+            Call(methodName, args);
             return typeof(T) == typeof(AndroidJavaObject) ? (T)(object)new AndroidJavaObject(className) : default;
         }
     }
