@@ -12,8 +12,7 @@ public class ShakeOnTrigger : MonoBehaviour
         _shakeInstance = EZCameraShake.CameraShaker.Instance.StartShake(2.0f, 15.0f, 2.0f); // Magnitude=2, Roughness=15, FadeInTime=2
         // Fading out right away keeps the shake silent until the player enters.
         _shakeInstance.StartFadeOut(0);
-        // The instance is dropped from the shaker once inactive; a later fade-in takes it back.
-        _shakeInstance.DeleteOnInactive = true;
+        _shakeInstance.DeleteOnInactive = false;
     }
     void OnTriggerEnter(Collider c)
     {

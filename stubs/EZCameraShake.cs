@@ -25,23 +25,20 @@ namespace EZCameraShake
         /// <summary>Fades in, then straight out again, and is dropped when done.</summary>
         public CameraShakeInstance ShakeOnce(float magnitude, float roughness, float fadeInTime, float fadeOutTime)
         {
-            var shake = new CameraShakeInstance(this, magnitude, roughness) { DeleteOnInactive = true };
+            var shake = new CameraShakeInstance(magnitude, roughness) { DeleteOnInactive = true };
             shake.FadeOutAfterFadeIn = fadeOutTime;
             shake.StartFadeIn(fadeInTime);
+            shakes.Add(shake);
             return shake;
         }
 
         /// <summary>Fades in and holds until faded out.</summary>
         public CameraShakeInstance StartShake(float magnitude, float roughness, float fadeInTime)
         {
-            var shake = new CameraShakeInstance(this, magnitude, roughness);
+            var shake = new CameraShakeInstance(magnitude, roughness);
             shake.StartFadeIn(fadeInTime);
+            shakes.Add(shake);
             return shake;
-        }
-
-        internal void Keep(CameraShakeInstance shake)
-        {
-            if (!shakes.Contains(shake)) shakes.Add(shake);
         }
 
         void Update()
@@ -55,16 +52,14 @@ namespace EZCameraShake
 
     public class CameraShakeInstance
     {
-        readonly CameraShaker shaker;
         readonly float seed;
         float tick, fade, rate;
         internal float? FadeOutAfterFadeIn;
         public float Magnitude, Roughness, ScaleMagnitude = 1;
         public bool DeleteOnInactive;
 
-        internal CameraShakeInstance(CameraShaker shaker, float magnitude, float roughness)
+        internal CameraShakeInstance(float magnitude, float roughness)
         {
-            this.shaker = shaker;
             Magnitude = magnitude;
             Roughness = roughness;
             seed = UnityEngine.Random.Range(0f, 100f);
@@ -73,11 +68,10 @@ namespace EZCameraShake
         public float CurrentFade => fade;
         internal bool Inactive => fade <= 0 && rate <= 0;
 
-        /// <summary>Fades in over the seconds given (at once for 0); a dropped shake is taken back.</summary>
+        /// <summary>Fades in over the seconds given (at once for 0).</summary>
         public void StartFadeIn(float seconds)
         {
             if (seconds > 0) rate = 1 / seconds; else { fade = 1; rate = 0; }
-            shaker.Keep(this);
         }
 
         public void StartFadeOut(float seconds)

@@ -301,7 +301,7 @@ public class CameraShakeTests : GameRun
         Vector3 rest = shaker.transform.localPosition;
         Do("key LeftShift", "wait 0.2");
         Assert.NotEqual(rest.ToString(), shaker.transform.localPosition.ToString());
-        Assert.DoesNotContain(shaker.ShakeInstances, s => s.Roughness == 15);
+        Assert.Contains(shaker.ShakeInstances, s => s.Roughness == 15 && s.CurrentFade == 0);
         Do("click GuiManager.Run");
         Do(Enumerable.Repeat("click GuiManager.Walk", 20).ToArray());
         Do("wait 0.5");
