@@ -25,10 +25,9 @@ namespace EZCameraShake
         /// <summary>Fades in, then straight out again, and is dropped when done.</summary>
         public CameraShakeInstance ShakeOnce(float magnitude, float roughness, float fadeInTime, float fadeOutTime)
         {
-            var shake = new CameraShakeInstance(magnitude, roughness) { DeleteOnInactive = true };
+            CameraShakeInstance shake = StartShake(magnitude, roughness, fadeInTime);
+            shake.DeleteOnInactive = true;
             shake.FadeOutAfterFadeIn = fadeOutTime;
-            shake.StartFadeIn(fadeInTime);
-            shakes.Add(shake);
             return shake;
         }
 
