@@ -566,7 +566,9 @@ public class GuiManager : MonoBehaviour {
 
     public void levlsback() {
         SetUiPanels (2);
-        AdsManager.instance.Show_Banner2 ();
+        if (AdsManager.instance) {
+            AdsManager.instance.Show_Banner2 ();
+        }
 
     }
     public void dailyreward() {
@@ -853,7 +855,9 @@ public class GuiManager : MonoBehaviour {
         Time.timeScale = 1;
         SoundManager.instance.ButtonAudioSource.Play();
         SceneManager.LoadScene(SceneManager.GetActiveScene().name);
-        AdsManager.instance.destroy_banner ();
+        if (AdsManager.instance) {
+            AdsManager.instance.destroy_banner ();
+        }
     }
 
     public void OnMainMenu() {
@@ -865,7 +869,9 @@ public class GuiManager : MonoBehaviour {
         SoundManager.instance.ButtonAudioSource.Play();
         Time.timeScale = 1;
         SceneManager.LoadScene("MainMenu");
-        AdsManager.instance.destroy_banner ();
+        if (AdsManager.instance) {
+            AdsManager.instance.destroy_banner ();
+        }
 
     }
 
@@ -904,8 +910,8 @@ public class GuiManager : MonoBehaviour {
 
     public void ShowInterstitialAd()
     {
-        AdsManager.instance.ShowInterstitial ();
         if (AdsManager.instance) {
+            AdsManager.instance.ShowInterstitial ();
             AdsManager.instance.RequestInterstitial ();
         }
         if (AnalyticsManager.instance) {

@@ -67,11 +67,12 @@ public class LevelManager : MonoBehaviour {
     }
     void Update()
     {
-        // Once kills reach zero this calls OnLevelCompleteDM every frame, not once.
+        // onceFlag lets OnLevelCompleteDM run once when the kills reach zero, not every frame.
         if (SceneManager.GetActiveScene().buildIndex == 2)
         {
-            if (currentLevelKills <= 0 && currentlevelIndex != 0)
+            if (currentLevelKills <= 0 && currentlevelIndex != 0 && onceFlag)
             {
+                onceFlag = false;
                 print("complete");
                 Debug.Log("OnLevelCompleteDM");
                 GuiManager.instance.OnLevelCompleteDM();
@@ -150,8 +151,11 @@ public class LevelManager : MonoBehaviour {
     } //Loads The Desiered Level...
     public void MissionLevel(int levelNo)
     {
-        // Unlike LoadLevel, this assumes both managers exist and throws if either is missing.
-        AdsManager.instance.RequestInterstitial();
+        // Unlike LoadLevel, this assumes the sound manager exists and throws if it is missing.
+        if (AdsManager.instance)
+        {
+            AdsManager.instance.RequestInterstitial();
+        }
         SoundManager.instance.ButtonAudioSource.Play();
        
         PlayerPrefs.SetInt("SelectedMission", levelNo);

@@ -135,7 +135,7 @@ public class NavigationScript : MonoBehaviour
 
     public void LookAtPlayer()
     {
-        gameObject.transform.LookAt(target.transform, target.transform.position);
+        gameObject.transform.LookAt(target.transform, Vector3.up);
     }
     /// <summary>
     /// Freezes the body, lays it flat with a 90 degree tilt, raises it 0.3 and ends the game 2

@@ -53,8 +53,15 @@ public class OilDrum : MonoBehaviour
             Instantiate(fireParticles);
             fireParticles.SetActive(true);
             onceFlag = false;
-            Enemy1.gameObject.GetComponent<DamageManager>().hp = 0;
-            Enemy2.gameObject.GetComponent<DamageManager>().hp = 0;
+            // Enemy1 and Enemy2 may already be destroyed, as in EnemyKilledFirst.
+            if (Enemy1)
+            {
+                Enemy1.gameObject.GetComponent<DamageManager>().hp = 0;
+            }
+            if (Enemy2)
+            {
+                Enemy2.gameObject.GetComponent<DamageManager>().hp = 0;
+            }
             Enemy3.gameObject.GetComponent<FollowPath>().enabled = true;
             Enemy4.gameObject.GetComponent<FollowPath>().enabled = true;
             Enemy5.gameObject.GetComponent<FollowPath>().enabled = true;

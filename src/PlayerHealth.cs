@@ -62,14 +62,11 @@ public class PlayerHealth : MonoBehaviour
         healthIndicator.fillAmount = Mathf.Lerp(maximum, minimum, t) / 100f;
         //Then we apply t by adding some time to it.
         t += 0.5f * Time.deltaTime;
-        //If the lerp has reached it's end, we want to start going back down towards the minimum and make
-        //the minimum what the maximum used to be so it starts lerping back down towards zero. We then
-        //reset t so the lerp starts from the beginning again.
+        //If the lerp has reached it's end, the bar stays at the new health: the maximum takes the
+        //minimum's value, so both ends of the lerp are the same. We then reset t.
         if (t > 1)
         {
-            float temp = maximum;
             maximum = minimum;
-            minimum = temp;
             t = 0;
         }
         //We then apply the player's actual health to the text component.

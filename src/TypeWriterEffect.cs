@@ -28,8 +28,7 @@ public class TypeWriterEffect : MonoBehaviour
         {
             // The text builds on what the component already holds, not from empty.
             textComponent.text += letter;
-            // The hash code of a char is its code, so 32 is the space character.
-            if (typeSound && letter.GetHashCode() != 32)
+            if (typeSound && letter != ' ')
             {
                 audio.PlayOneShot(typeSound);
                 

@@ -2,7 +2,7 @@ using UnityEngine;
 using System.Collections;
 
 /// <summary>
-/// Spins the wheel around x each frame; the step depends on frame rate, not on time.
+/// Spins the wheel around x each frame, by the time the frame took.
 /// </summary>
 public class carWheelRotate : MonoBehaviour {
 
@@ -21,8 +21,7 @@ public class carWheelRotate : MonoBehaviour {
 
     // Update is called once per frame
     void Update () {
-        // rotation.x is a quaternion part between -1 and 1, so the step is about 4 to 6 degrees a
-        // frame.
-        transform.Rotate(new Vector3(transform.rotation.x + 5, 0, 0));
+        // 300 degrees a second: 5 a frame at 60 frames a second, whatever the frame rate.
+        transform.Rotate(new Vector3(300 * Time.deltaTime, 0, 0));
 	}
 }

@@ -10,9 +10,8 @@ public class testRay2d : MonoBehaviour
     {
         if (Input.GetMouseButtonDown(0))
         {
-            // Screen pixels are used as world coordinates here, so hits only match when both
-            // spaces line up.
-            RaycastHit2D sphere = Physics2D.Raycast(Input.mousePosition, Vector2.up);
+            // The click's screen pixels are turned into a world point before the ray is cast.
+            RaycastHit2D sphere = Physics2D.Raycast(Camera.main.ScreenToWorldPoint(Input.mousePosition), Vector2.up);
             if (sphere)
             {
                 Debug.Log("Button Activated" + sphere.collider.name);

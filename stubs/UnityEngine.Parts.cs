@@ -85,6 +85,18 @@ namespace UnityEngine
     public class Camera : Behaviour
     {
         public float fieldOfView = 60;
+        public bool orthographic;
+        public float orthographicSize = 5;
+        // There is no display: the camera draws to a fixed screen of 1280 x 720 pixels.
+        const float Width = 1280, Height = 720;
+
+        /// <summary>The point at distance z in front of the camera that shows at screen pixel (x, y).</summary>
+        public Vector3 ScreenToWorldPoint(Vector3 p)
+        {
+            float half = orthographic ? orthographicSize : p.z * (float)Math.Tan(fieldOfView * Mathf.Deg2Rad / 2);
+            float scale = half / (Height / 2);
+            return transform.position + transform.rotation * new Vector3((p.x - Width / 2) * scale, (p.y - Height / 2) * scale, p.z);
+        }
         public static Camera main =>
             Host.SceneObjects().Where(g => g.tag == "MainCamera" && g.activeInHierarchy)
                 .Select(g => g.GetComponent<Camera>()).FirstOrDefault(c => c != null);

@@ -123,8 +123,10 @@ public class ZombieTests : GameRun
         Assert.Equal(1.5f, zombie.GetComponent<NavMeshAgent>().speed);
         Do("wait 5");
         Assert.Equal("Run", animator.state);
+        GameObject.FindGameObjectWithTag("Player").transform.position = new Vector3(2, 0, 2);
         Do("wait 4");
         Assert.Equal("Attack", animator.state);
+        Assert.Equal(0, (zombie.transform.rotation * new Vector3(1, 0, 0)).y, 3);
         Assert.True(PlayerHealth.instance.playerHealth < 100);
     }
 }
@@ -167,6 +169,16 @@ public class KillTests : GameRun
         Assert.Equal(2, GuiManager.instance.monstersKilled);
         Assert.True(drum.fireParticles.activeSelf && drum.Enemy3.GetComponent<FollowPath>().enabled);
     }
+
+    [Fact]
+    public void DrumBlastAfterEnemy1IsShotStillKillsEnemy2()
+    {
+        Level(10);
+        OilDrum drum = OilDrum.instance;
+        Do("aim Enemy1", "key F", "key F", "wait 0.1", "aim OilDrum", "key F", "wait 0.1");
+        Assert.False(drum.Enemy2);
+        Assert.True(SoundManager.instance.SoundAudioSource.isPlaying);
+    }
 }
 
 public class PlayerHealthTests : GameRun
@@ -179,6 +191,8 @@ public class PlayerHealthTests : GameRun
         Do("click PlayerHealth.ReduceHealth", "wait 0.5");
         Assert.Equal(90, health.playerHealth);
         Assert.InRange(health.healthIndicator.fillAmount, 0.9f, 0.99f);
+        Do("wait 2");
+        Assert.Equal(0.9f, health.healthIndicator.fillAmount, 3);
         Assert.NotEmpty(CameraShaker.Instance.ShakeInstances);
         Do(Enumerable.Repeat("click PlayerHealth.ReduceHealth", 7).ToArray());
         Assert.Equal(Color.red.ToString(), health.healthIndicator.color.ToString());
@@ -197,7 +211,8 @@ public class LevelCompleteTests : GameRun
     {
         Saved("TotalCash", 10);
         Level(1);
-        Do("aim OilDrum", "key F", "aim Enemy3", "key F", "aim Enemy3", "key F", "wait 2.5");
+        string output = Output(() => Do("aim OilDrum", "key F", "aim Enemy3", "key F", "aim Enemy3", "key F", "wait 2.5"));
+        Assert.Single(System.Text.RegularExpressions.Regex.Matches(output, "OnLevelCompleteDM"));
         Assert.Equal(3, Panel);
         Do("wait 0.6");
         Assert.Equal(6, Panel);
@@ -351,15 +366,15 @@ public class ScenePieceTests : GameRun
         slide.textDescription = new GameObject("Description").AddComponent<Text>();
         var ray = new GameObject("testRay2d").AddComponent<testRay2d>();
         var box = new GameObject("PlayButton").AddComponent<BoxCollider2D>();
-        box.transform.position = new Vector3(100, 300, 0);
-        box.size = new Vector2(40, 40);
+        Camera.main.orthographic = true;
+        box.transform.position = new Vector3(5, 4, 0);
         var failed = new GameObject("MissionFailed");
         failed.AddComponent<MissionFailed>();
         failed.AddComponent<Rigidbody>();
         failed.AddComponent<SphereCollider>().transform.position = new Vector3(0, 50, 0);
         var spine = new GameObject("spine") { tag = "spine" };
         spine.AddComponent<SphereCollider>().transform.position = new Vector3(0, 50, 0.5f);
-        Host.Click(new Vector3(100, 200, 0));
+        Host.Click(new Vector3(1000, 500, 0));
         string output = Output(() => Do("wait 0.05"));
         Assert.Contains("Button ActivatedPlayButton", output);
         Assert.Contains("MissionFailed\n", output);

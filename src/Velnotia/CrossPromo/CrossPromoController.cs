@@ -3,6 +3,7 @@ using UnityEngine.UI;
 using System.Collections;
 using System;
 using System.IO;
+using System.Globalization;
 using Velnotia.CrossPromo;
 using SimpleJSON;
 
@@ -174,9 +175,10 @@ namespace Velnotia.CrossPromo
             // components. Only the first three are used.
             string[] str = s.Substring(5, 26).Split(new string[] { "," }, StringSplitOptions.None);
 
-            float r = float.Parse(str[0]);
-            float g = float.Parse(str[1]);
-            float b = float.Parse(str[2]);
+            // The components are written with a point, whatever the device's culture.
+            float r = float.Parse(str[0], CultureInfo.InvariantCulture);
+            float g = float.Parse(str[1], CultureInfo.InvariantCulture);
+            float b = float.Parse(str[2], CultureInfo.InvariantCulture);
             // Alpha is always forced to opaque.
             float a = 1.0f;
 
