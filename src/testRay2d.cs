@@ -11,10 +11,10 @@ public class testRay2d : MonoBehaviour
         if (Input.GetMouseButtonDown(0))
         {
             // The click's screen pixels are turned into a world point before the ray is cast.
-            RaycastHit2D sphere = Physics2D.Raycast(Camera.main.ScreenToWorldPoint(Input.mousePosition), Vector2.up);
-            if (sphere)
+            RaycastHit2D hit = Physics2D.Raycast(Camera.main.ScreenToWorldPoint(Input.mousePosition), Vector2.up);
+            if (hit)
             {
-                Debug.Log("Button Activated" + sphere.collider.name);
+                Debug.Log("Button Activated" + hit.collider.name);
             }
             else
             {
