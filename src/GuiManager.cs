@@ -138,8 +138,7 @@ public class GuiManager : MonoBehaviour {
             
         }
 		
-        DateTime dt = new DateTime ();
-        dt = System.DateTime.Now;
+        DateTime dt = DateTime.Now;
 
         if (SceneManager.GetActiveScene().buildIndex != 0) {
 
@@ -168,7 +167,6 @@ public class GuiManager : MonoBehaviour {
         adCounter               = 0;
 
         Debug.Log ("Time " + DateTime.Now);
-        var date = DateTime.Now.ToString ();
 
 
         RunFalse ();
@@ -930,7 +928,7 @@ public class GuiManager : MonoBehaviour {
     public void ShowScarOnHit(){
         // The int overload of Random.Range leaves out the upper bound, so the index stays within 0
         // to Length-1.
-        int randomValue = UnityEngine.Random.Range ((int)0, scarImage.Length);
+        int randomValue = UnityEngine.Random.Range (0, scarImage.Length);
         // Turning the object off and then on again calls OnEnable once more, so a hit on an image
         // that is already showing restarts it.
         scarImage [randomValue].SetActive (false);
