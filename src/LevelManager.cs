@@ -37,8 +37,8 @@ public class LevelManager : MonoBehaviour {
    
 
     bool fill;
-    GameObject temp;
-    int temp_NO,temp_lvl_no;
+    GameObject loadingBar;
+    int storedChoice;
     /// <summary>
     /// Assigning the instance in Awake lets other scripts use it from their own Start.
     /// </summary>
@@ -82,7 +82,7 @@ public class LevelManager : MonoBehaviour {
         // ends.
         if (fill)
         {
-            temp.GetComponent<Image>().fillAmount += 0.9F * Time.deltaTime;
+            loadingBar.GetComponent<Image>().fillAmount += 0.9F * Time.deltaTime;
         }
     }
     /// <summary>
@@ -91,14 +91,14 @@ public class LevelManager : MonoBehaviour {
     /// </summary>
     public void storeLevel()
     {
-        if (temp_NO == 1)
+        if (storedChoice == 1)
         {
             
                 loadingImge.SetActive(true);
                 fill = true;
                 // The first child of the loading image is taken as the bar whose fill grows in
                 // Update.
-                temp = loadingImge.transform.GetChild(0).gameObject;
+                loadingBar = loadingImge.transform.GetChild(0).gameObject;
             if (AdsManager.instance)
             {
                 AdsManager.instance.destroy_banner2();
@@ -106,7 +106,7 @@ public class LevelManager : MonoBehaviour {
             // The name passed to Invoke must match the method name, or nothing loads.
             Invoke("loadleveldelay", 2);
         }
-        else if (temp_NO == 2)
+        else if (storedChoice == 2)
         {
             if (AdsManager.instance)
             {
@@ -114,7 +114,7 @@ public class LevelManager : MonoBehaviour {
             }
             GuiManager.instance.SetUiPanels(1); //Go To Level Select Panel
         }
-        else if (temp_NO == 3)
+        else if (storedChoice == 3)
         {
             if (AdsManager.instance)
             {
@@ -142,7 +142,7 @@ public class LevelManager : MonoBehaviour {
         PlayerPrefs.SetInt("SelectedMission1", levelNo);
         loadingImge.SetActive(true);
         fill = true;
-        temp = loadingImge.transform.GetChild(0).gameObject;
+        loadingBar = loadingImge.transform.GetChild(0).gameObject;
         if (AdsManager.instance)
         { 
         }
@@ -161,7 +161,7 @@ public class LevelManager : MonoBehaviour {
         PlayerPrefs.SetInt("SelectedMission", levelNo);
         loadingImge.SetActive(true);
         fill = true;
-        temp = loadingImge.transform.GetChild(0).gameObject;
+        loadingBar = loadingImge.transform.GetChild(0).gameObject;
         if (AdsManager.instance)
         {
         }
@@ -170,17 +170,17 @@ public class LevelManager : MonoBehaviour {
 
     //Loads The Desiered Level...
     public void levelsMenu(){
-        temp_NO = 2;
+        storedChoice = 2;
         storeLevel();
     }
     public void levelsMenu2()
     {
-        temp_NO = 3;
+        storedChoice = 3;
         storeLevel();
     }
     //Restarts Current Level...
     public void StartLevel(){
-        temp_NO = 1;
+        storedChoice = 1;
         storeLevel();
     } //Play The Current Level...
     public void LevelUnlocking()
