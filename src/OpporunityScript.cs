@@ -11,8 +11,8 @@ public class OpporunityScript : MonoBehaviour {
 	public int m_CurrentChoiceNuber;
 	public Text m_timerText;
 	public Text m_ChoiceText;
-	private int TempTime;
-	private int CurrentTime;
+	private int TimeLimit;
+	private int ElapsedTime;
 	private int mm;
 	private int ss;
 	private DateTime currentDate;
@@ -28,7 +28,7 @@ public class OpporunityScript : MonoBehaviour {
 		m_isStarted = false;
 		m_LevelBacked = false;
 		// This converts minutes to seconds. For example, 5 minutes gives a 300 second limit.
-		TempTime = m_TimerinMins * 60;
+		TimeLimit = m_TimerinMins * 60;
 		OfferButton.gameObject.SetActive(false);
 		// Offer 3 means the level 3, 5 and 7 unlocks are all used, so no button is shown.
 		if (PlayerPrefs.GetInt ("offer") == 3)
@@ -95,21 +95,19 @@ public class OpporunityScript : MonoBehaviour {
 	{
 		currentDate = System.DateTime.Now;
 		// The key must hold a ToBinary value, otherwise Convert.ToInt64 throws.
-		long temp = Convert.ToInt64(PlayerPrefs.GetString("SystemSavedTime"));
-		DateTime systemDateTime = DateTime.FromBinary(temp);
-		TimeSpan difference = currentDate.Subtract(systemDateTime);
+		DateTime systemDateTime = DateTime.FromBinary(Convert.ToInt64(PlayerPrefs.GetString("SystemSavedTime")));
 		result = currentDate.Subtract(systemDateTime).TotalSeconds;
-		CurrentTime = (int)result;
+		ElapsedTime = (int)result;
 
-		if (CurrentTime >= TempTime)
+		if (ElapsedTime >= TimeLimit)
 		{
 			StopTimer ();
 			return;
 		}
 		// Example: a 300 s limit with 125 s elapsed leaves 175 s, which is 2 min 55 s. Update
 		// shows it unpadded as "2 : 55".
-		mm = (TempTime - CurrentTime) / 60; 
-		ss = (TempTime - CurrentTime) % 60;
+		mm = (TimeLimit - ElapsedTime) / 60; 
+		ss = (TimeLimit - ElapsedTime) % 60;
 		
 	}
 	/// <summary>
