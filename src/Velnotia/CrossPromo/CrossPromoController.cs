@@ -182,8 +182,7 @@ namespace Velnotia.CrossPromo
             // Alpha is always forced to opaque.
             float a = 1.0f;
 
-            Color nCol = new Color(r, g, b, a);
-            return nCol;
+            return new Color(r, g, b, a);
 
         }
 
