@@ -12,7 +12,7 @@ public class MissionLevelController : MonoBehaviour {
 	public GameObject StartPanel;
 
 	void Start () {
-		PostionandActvating ();
+		PositionAndActivate ();
 		// The start panel stays visible for two seconds.
 		Invoke ("HideIt", 2);
 	}
@@ -22,7 +22,7 @@ public class MissionLevelController : MonoBehaviour {
 
 	}
 
-	void PostionandActvating ()
+	void PositionAndActivate ()
 	{
 		// Even mission indices start at PlayerPos[0] and odd ones at PlayerPos[1].
 		if(PlayerPrefs.GetInt("SelectedMission")%2==0){
