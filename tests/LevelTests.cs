@@ -1,4 +1,4 @@
-// Jobs 10-21: the three game scenes, reached from the menu through the example.
+// The three game scenes, reached from the menu through the example.
 using System;
 using System.Linq;
 using EZCameraShake;

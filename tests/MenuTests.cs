@@ -1,4 +1,4 @@
-// Jobs 1-9: the main menu, from the example's start.
+// The main menu, from the example's start.
 using System;
 using System.IO;
 using System.Linq;
